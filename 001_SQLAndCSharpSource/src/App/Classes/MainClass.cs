@@ -125,6 +125,8 @@ namespace SQLAndCSharp.Source.App.Classes
 		public static void onExit(object sender,System.ComponentModel.CancelEventArgs e)
 		{
 			BUT.server.ConnectionContext.Disconnect();
+			// Application.Exit() raises Closing again under Mono, so the handler is unhooked first.
+			MainFormObj.Closing-=new System.ComponentModel.CancelEventHandler(onExit);
 			Application.Exit();
 		}
 		/// <summary>

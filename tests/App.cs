@@ -1,0 +1,130 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using SQLAndCSharp.Source.App.Classes;
+using SQLAndCSharp.Source.GUI.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SQLAndCSharp.Tests
+{
+	/// <summary>
+	/// Starts the program as Main does, on a thread of its own, and answers its modal dialogs the
+	/// way a user would.
+	/// </summary>
+	public static class App
+	{
+		public const string ProfilesKey = "Software\\VellaVio\\SQLAndCSharp\\Profiles";
+
+		/// <summary>
+		/// Runs the body on a new STA thread and rethrows what it threw.
+		/// </summary>
+		public static void Run(Action body)
+		{
+			Exception failure = null;
+			Thread thread = new Thread(delegate()
+			{
+				try { body(); }
+				catch (Exception e) { failure = e; }
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+				throw new Exception(failure.Message, failure);
+		}
+
+		/// <summary>
+		/// Replaces the saved connection profiles with these (value name, profile) pairs.
+		/// </summary>
+		public static void SaveProfiles(params UserProfile[] profiles)
+		{
+			Registry.CurrentUser.DeleteSubKeyTree(ProfilesKey, false);
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(ProfilesKey);
+			foreach (UserProfile profile in profiles)
+				key.SetValue(profile.keyName, profile.ToString());
+			key.Flush();
+		}
+
+		/// <summary>
+		/// new MainClass() and its init(), with the Connection Profiles dialog answered by answer.
+		/// </summary>
+		public static void Start(Action<frmConnectionProfiles> answer)
+		{
+			MainClass program = new MainClass();
+			WhenShown<frmConnectionProfiles>(answer);
+			typeof(MainClass).GetMethod("init", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program, null);
+		}
+
+		/// <summary>
+		/// Starts the program and connects with the first saved profile.
+		/// </summary>
+		public static void StartConnected()
+		{
+			Start(delegate(frmConnectionProfiles profiles) { Click(profiles, "btnOk"); });
+		}
+
+		/// <summary>
+		/// Closes the program as File > Exit does.
+		/// </summary>
+		public static void Exit()
+		{
+			Menu("&File", 8).PerformClick();
+			Application.DoEvents();
+		}
+
+		public static Crownwood.Magic.Menus.MenuCommand Menu(string menu, int index)
+		{
+			return MainClass.MainMenu.MAINMenu.MenuCommands[menu].MenuCommands[index];
+		}
+
+		/// <summary>
+		/// Calls answer with the first open form of type T, once it is shown.
+		/// </summary>
+		public static void WhenShown<T>(Action<T> answer) where T : Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+					if (form is T && form.Visible)
+					{
+						timer.Stop();
+						answer((T)form);
+						return;
+					}
+			};
+			timer.Start();
+		}
+
+		/// <summary>
+		/// Answers the next message box with OK and returns a function that gives its text.
+		/// </summary>
+		public static Func<string> WhenMessageShown()
+		{
+			string text = null;
+			WhenShown<Form>(delegate(Form form)
+			{
+				if (form.GetType().Name != "MessageBoxForm")
+					return;
+				text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				form.Close();
+			});
+			return delegate { return text; };
+		}
+
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+		}
+
+		public static void Click(object form, string button)
+		{
+			Field<Button>(form, button).PerformClick();
+		}
+	}
+}
