@@ -29,6 +29,9 @@ namespace SQLAndCSharp.Tests
 			{
 				try { body(); }
 				catch (Exception e) { failure = e; }
+				// What a failed test left open goes with its thread.
+				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+					form.Dispose();
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
@@ -86,12 +89,17 @@ namespace SQLAndCSharp.Tests
 		/// </summary>
 		public static void WhenShown<T>(Action<T> answer) where T : Form
 		{
+			WhenShown<T>(form => true, answer);
+		}
+
+		private static void WhenShown<T>(Func<T, bool> match, Action<T> answer) where T : Form
+		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
 				foreach (Form form in Application.OpenForms)
-					if (form is T && form.Visible)
+					if (form is T && form.Visible && match((T)form))
 					{
 						timer.Stop();
 						answer((T)form);
@@ -107,10 +115,8 @@ namespace SQLAndCSharp.Tests
 		public static Func<string> WhenMessageShown()
 		{
 			string text = null;
-			WhenShown<Form>(delegate(Form form)
+			WhenShown<Form>(form => form.GetType().Name == "MessageBoxForm", delegate(Form form)
 			{
-				if (form.GetType().Name != "MessageBoxForm")
-					return;
 				text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 				form.Close();
 			});
@@ -125,6 +131,43 @@ namespace SQLAndCSharp.Tests
 		public static void Click(object form, string button)
 		{
 			Field<Button>(form, button).PerformClick();
+		}
+
+		/// <summary>
+		/// Raises a control's event as the user's action does, e.g. Raise(link, "OnClick", EventArgs.Empty).
+		/// </summary>
+		public static void Raise(Control control, string method, EventArgs e)
+		{
+			control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
+				.Invoke(control, new object[] { e });
+		}
+
+		/// <summary>
+		/// The explorer's node at this path of texts below the server node, or null.
+		/// </summary>
+		public static TreeNode Node(params string[] path)
+		{
+			TreeNode node = MainClass.DBExplorer.DATABaseExplorer.tvDatabaseExplorer.Nodes[0];
+			foreach (string text in path)
+			{
+				TreeNode found = null;
+				foreach (TreeNode child in node.Nodes)
+					if (child.Text == text)
+						found = child;
+				if (found == null)
+					return null;
+				node = found;
+			}
+			return node;
+		}
+
+		/// <summary>
+		/// Selects the node as a click on it does.
+		/// </summary>
+		public static void Select(TreeNode node)
+		{
+			MainClass.DBExplorer.DATABaseExplorer.tvDatabaseExplorer.SelectedNode = node;
+			Application.DoEvents();
 		}
 	}
 }

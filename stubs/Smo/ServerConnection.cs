@@ -75,9 +75,14 @@ namespace Microsoft.SqlServer.Management.Common
 			return id;
 		}
 
+		/// <summary>
+		/// The rows the server gives; none while not connected.
+		/// </summary>
 		internal List<object[]> Query(string sql, params object[] values)
 		{
 			List<object[]> rows = new List<object[]>();
+			if (connection == null)
+				return rows;
 			using (MySqlCommand command = Command(sql, values))
 			using (MySqlDataReader reader = command.ExecuteReader())
 				while (reader.Read())
@@ -97,8 +102,6 @@ namespace Microsoft.SqlServer.Management.Common
 
 		private MySqlCommand Command(string sql, params object[] values)
 		{
-			if (connection == null)
-				Connect();
 			MySqlCommand command = new MySqlCommand(sql, connection);
 			for (int i = 0; i < values.Length; i++)
 				command.Parameters.AddWithValue("@p" + i, values[i]);

@@ -26,7 +26,7 @@ namespace Microsoft.SqlServer.Management.Smo
 				SmoCollection<Database> databases = new SmoCollection<Database>();
 				foreach (object[] row in connectionContext.Query(
 					"select schema_name from information_schema.schemata order by schema_name"))
-					databases.Add(new Database(connectionContext, (string)row[0]));
+					databases.Append(new Database(connectionContext, (string)row[0]));
 				return databases;
 			}
 		}
@@ -46,7 +46,7 @@ namespace Microsoft.SqlServer.Management.Smo
 	{
 		protected List<T> items = new List<T>();
 
-		internal void Add(T item)
+		internal void Append(T item)
 		{
 			items.Add(item);
 		}
@@ -91,7 +91,7 @@ namespace Microsoft.SqlServer.Management.Smo
 				{
 					Table table = new Table(connection, Name, (string)row[0]);
 					table.IsSystemObject = IsSystemObject || (string)row[1] == "SYSTEM VIEW";
-					tables.Add(table);
+					tables.Append(table);
 				}
 				return tables;
 			}
@@ -107,7 +107,7 @@ namespace Microsoft.SqlServer.Management.Smo
 				{
 					StoredProcedure procedure = new StoredProcedure(connection, Name, (string)row[0]);
 					procedure.IsSystemObject = IsSystemObject;
-					procedures.Add(procedure);
+					procedures.Append(procedure);
 				}
 				return procedures;
 			}
@@ -145,7 +145,7 @@ namespace Microsoft.SqlServer.Management.Smo
 						row[2] != DBNull.Value ? Convert.ToInt32(row[2]) : row[3] != DBNull.Value ? Convert.ToInt32(row[3]) : 0);
 					column.Identity = ((string)row[4]).Contains("auto_increment");
 					column.InPrimaryKey = (string)row[5] == "PRI";
-					columns.Add(column);
+					columns.Append(column);
 				}
 				return columns;
 			}
