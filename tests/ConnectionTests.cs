@@ -61,7 +61,7 @@ namespace SQLAndCSharp.Tests
 							build.tbcBuildConnection.SelectedIndex = 1;
 							build.txtSqlUserName.Text = TestDatabase.User;
 							build.txtSqlPassword.Text = TestDatabase.Password;
-							App.Raise(build.cboSqlDatabaseName, "OnDropDown", EventArgs.Empty);
+							App.Raise(build.cboSqlDatabaseName, "OnEnter", EventArgs.Empty);
 							databases = build.cboSqlDatabaseName.Items.Cast<string>().ToArray();
 							build.cboSqlDatabaseName.SelectedItem = database;
 							App.Click(build, "btnOk");

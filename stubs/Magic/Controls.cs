@@ -55,19 +55,8 @@ namespace Crownwood.Magic.Controls
 			get { return this.hidden; }
 			set
 			{
-				if (value == this.hidden)
-					return;
 				this.hidden = value;
-				if (value)
-					this.Leaf.TabControl.TabPages.Remove(this);
-				else
-				{
-					int position = 0;
-					for (int i = 0; this.Leaf.TabPages[i] != this; i++)
-						if (!this.Leaf.TabPages[i].hidden)
-							position++;
-					this.Leaf.TabControl.TabPages.Insert(position, this);
-				}
+				this.Leaf.ShowPages();
 			}
 		}
 	}
@@ -121,6 +110,20 @@ namespace Crownwood.Magic.Controls
 		public TabPageCollection TabPages
 		{
 			get { return this.tabPages; }
+		}
+
+		/// <summary>
+		/// Puts the pages that are not hidden on the tab strip, in their order, keeping the selection.
+		/// </summary>
+		internal void ShowPages()
+		{
+			System.Windows.Forms.TabPage selected = this.TabControl.SelectedTab;
+			this.TabControl.TabPages.Clear();
+			for (int i = 0; i < this.tabPages.Count; i++)
+				if (!this.tabPages[i].Hidden)
+					this.TabControl.TabPages.Add(this.tabPages[i]);
+			if (selected != null && this.TabControl.TabPages.Contains(selected))
+				this.TabControl.SelectedTab = selected;
 		}
 
 		/// <summary>

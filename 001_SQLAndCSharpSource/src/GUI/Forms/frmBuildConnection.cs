@@ -201,7 +201,7 @@ namespace SQLAndCSharp.Source.GUI.Forms
 			this.cboSqlDatabaseName.Name = "cboSqlDatabaseName";
 			this.cboSqlDatabaseName.Size = new System.Drawing.Size(208, 21);
 			this.cboSqlDatabaseName.TabIndex = 7;
-			this.cboSqlDatabaseName.DropDown += new System.EventHandler(this.cboSqlDatabaseName_DropDown);
+			this.cboSqlDatabaseName.Enter += new System.EventHandler(this.cboSqlDatabaseName_Enter);
 			// 
 			// btnOk
 			// 
@@ -278,9 +278,9 @@ namespace SQLAndCSharp.Source.GUI.Forms
 		}
 
 		/// <summary>
-		/// Lists the databases that the server gives for the login entered.
+		/// Lists the databases that the server gives for the login entered, before the list is opened.
 		/// </summary>
-		private void cboSqlDatabaseName_DropDown(object sender, System.EventArgs e)
+		private void cboSqlDatabaseName_Enter(object sender, System.EventArgs e)
 		{
 			try
 			{
