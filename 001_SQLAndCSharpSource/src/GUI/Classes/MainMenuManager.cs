@@ -277,6 +277,10 @@ namespace SQLAndCSharp.Source.GUI.Classes
                             {
                                 Microsoft.SqlServer.Management.Smo.StoredProcedure sp = new Microsoft.SqlServer.Management.Smo.StoredProcedure();
 
+                                // An opened procedure takes the edited text itself, so that Alter saves it.
+                                if (MainClass.StoredProcedureName != "")
+                                    sp = MainClass.BUT.server.Databases.ItemById(MainClass.DataBaseID).StoredProcedures.ItemById(MainClass.ProcedureID);
+
                                 sp.TextBody = ((Editor)MainClass.TWM.TABBEDGroup.ActiveLeaf.TabPages[i].Control).txtEditingArea.Text;
 
                                 // An empty procedure name adds a new procedure to the database
@@ -285,7 +289,7 @@ namespace SQLAndCSharp.Source.GUI.Classes
                                 if (MainClass.StoredProcedureName == "")
                                     MainClass.BUT.server.Databases.ItemById(MainClass.DataBaseID).StoredProcedures.Add(sp);
                                 else
-                                    MainClass.BUT.server.Databases.ItemById(MainClass.DataBaseID).StoredProcedures.ItemById(MainClass.ProcedureID).Alter();
+                                    sp.Alter();
 
                                 MessageBox.Show("Stored procedure saved successfully!");
                             }
