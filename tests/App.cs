@@ -123,9 +123,41 @@ namespace SQLAndCSharp.Tests
 			return delegate { return text; };
 		}
 
+		/// <summary>
+		/// A field of the object's class or of a class it derives from.
+		/// </summary>
 		public static T Field<T>(object owner, string name)
 		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+			for (Type type = owner.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (field != null)
+					return (T)field.GetValue(owner);
+			}
+		}
+
+		/// <summary>
+		/// Answers the next file dialog: types the path that choose gives for the file name the
+		/// dialog proposes, and clicks Save.
+		/// </summary>
+		public static void WhenFileDialogShown(Func<string, string> choose)
+		{
+			WhenShown<Form>(form => form.GetType().Name == "DialogForm", delegate(Form form)
+			{
+				FileDialog dialog = Field<FileDialog>(form, "owner");
+				ComboBox fileName = Field<ComboBox>(dialog, "fileNameComboBox");
+				fileName.Text = choose(fileName.Text);
+				Field<Button>(dialog, "openSaveButton").PerformClick();
+			});
+		}
+
+		/// <summary>
+		/// Puts the caret in the editor, as a click in it does, which makes its viewer the active one.
+		/// </summary>
+		public static void WorkIn(SQLAndCSharp.Source.GUI.Controls.Editor editor)
+		{
+			editor.txtEditingArea.TextAreaPainter.Focus();
+			Application.DoEvents();
 		}
 
 		public static void Click(object form, string button)
