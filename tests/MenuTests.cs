@@ -59,6 +59,17 @@ namespace SQLAndCSharp.Tests
 			return path;
 		}
 
+		/// <summary>
+		/// File > Save, answered "server", and the message that it was saved.
+		/// </summary>
+		private static void SaveToServer()
+		{
+			AnswerSavePrompt("btnServer");
+			Func<string> message = App.WhenMessageShown();
+			App.Menu("&File", 5).PerformClick();
+			Assert.Equal("Stored procedure saved successfully!", message());
+		}
+
 		private static object ProcedureCount(string name)
 		{
 			return TestDatabase.Scalar("select count(*) from information_schema.routines where routine_schema=@p0 and routine_name=@p1",
@@ -90,10 +101,7 @@ namespace SQLAndCSharp.Tests
 				Assert.Equal(MainClass.TWM.Pinsert.txtEditingArea.Text, File.ReadAllText(file));
 
 				Assert.Equal(0L, ProcedureCount("sp_customer_insert"));
-				AnswerSavePrompt("btnServer");
-				Func<string> message = App.WhenMessageShown();
-				App.Menu("&File", 5).PerformClick();
-				Assert.Equal("Stored procedure saved successfully!", message());
+				SaveToServer();
 				Assert.Equal(1L, ProcedureCount("sp_customer_insert"));
 				App.Raise(MainClass.DBExplorer.DATABaseExplorer.linkLabelRefresh, "OnClick", EventArgs.Empty);
 				Assert.NotNull(App.Node(TestDatabase.Name, "Procedures", "sp_customer_insert"));
@@ -119,10 +127,7 @@ namespace SQLAndCSharp.Tests
 				App.WorkIn(MainClass.TWM.SPOpen);
 				MainClass.TWM.SPOpen.txtEditingArea.Text =
 					"create procedure findcustomer\n@id int\nAS\nselect name from customer where customer.id=id\nGO";
-				AnswerSavePrompt("btnServer");
-				Func<string> message = App.WhenMessageShown();
-				App.Menu("&File", 5).PerformClick();
-				Assert.Equal("Stored procedure saved successfully!", message());
+				SaveToServer();
 				Assert.Equal("select name from customer where customer.id=id", TestDatabase.Scalar(
 					"select routine_definition from information_schema.routines where routine_schema=@p0 and routine_name='findcustomer'",
 					TestDatabase.Name));

@@ -29,10 +29,14 @@ namespace SQLAndCSharp.Tests
 			}
 		}
 
+		/// <summary>
+		/// A folder of its own, with the example's Setting.xml.
+		/// </summary>
 		private static string NewFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setting.xml"), Path.Combine(folder, "Setting.xml"));
 			return folder;
 		}
 
@@ -40,7 +44,6 @@ namespace SQLAndCSharp.Tests
 		public void ReadsSavesAndReadsBackAValueFromSettingXml()
 		{
 			string folder = NewFolder();
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setting.xml"), Path.Combine(folder, "Setting.xml"));
 			int exitCode;
 			string output = RunExample(folder, out exitCode, "Greeting", "Welcome");
 			Assert.Equal(0, exitCode);
@@ -53,7 +56,6 @@ namespace SQLAndCSharp.Tests
 		public void AnUnknownNameOrAMissingFileGivesAnError()
 		{
 			string folder = NewFolder();
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setting.xml"), Path.Combine(folder, "Setting.xml"));
 			int exitCode;
 			string output = RunExample(folder, out exitCode, "Colour", "Red");
 			Assert.Equal(1, exitCode);
