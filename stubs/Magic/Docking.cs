@@ -27,9 +27,9 @@ namespace Crownwood.Magic.Docking
 			caption.TextAlign = ContentAlignment.MiddleLeft;
 			close.Text = "x";
 			close.Width = 20;
+			close.BackColor = SystemColors.Control;
+			close.Font = new Font(FontFamily.GenericSansSerif, 6F);
 			close.Dock = DockStyle.Right;
-			close.FlatStyle = FlatStyle.Flat;
-			close.ForeColor = SystemColors.ActiveCaptionText;
 			close.Click += delegate { this.Hide(); };
 			bar.Controls.Add(caption);
 			bar.Controls.Add(close);

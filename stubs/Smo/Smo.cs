@@ -34,7 +34,7 @@ namespace Microsoft.SqlServer.Management.Smo
 
 	public abstract class SmoObject
 	{
-		public string Name { get; set; }
+		public string Name { get; internal set; }
 		public int ID { get; internal set; }
 		public bool IsSystemObject { get; internal set; }
 	}
