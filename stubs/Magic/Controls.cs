@@ -19,7 +19,9 @@ namespace Crownwood.Magic.Controls
 		public TabPage(string title, Control control)
 		{
 			this.Text = title;
-			this.Control = control;
+			this.control = control;
+			control.Dock = DockStyle.Fill;
+			this.Controls.Add(control);
 		}
 
 		public string Title
@@ -31,13 +33,6 @@ namespace Crownwood.Magic.Controls
 		public Control Control
 		{
 			get { return this.control; }
-			set
-			{
-				this.Controls.Clear();
-				this.control = value;
-				value.Dock = DockStyle.Fill;
-				this.Controls.Add(value);
-			}
 		}
 
 		public bool Selected
