@@ -71,6 +71,17 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
+		/// Starts the program connected with the tests' profile and selects the explorer's node at
+		/// this path.
+		/// </summary>
+		public static void StartAndSelect(params string[] path)
+		{
+			TestDatabase.SaveProfile();
+			StartConnected();
+			Select(Node(path));
+		}
+
+		/// <summary>
 		/// Closes the program as File > Exit does.
 		/// </summary>
 		public static void Exit()

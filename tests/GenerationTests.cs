@@ -15,13 +15,6 @@ namespace SQLAndCSharp.Tests
 			TestDatabase.Make();
 		}
 
-		private static void StartAndSelect(params string[] path)
-		{
-			TestDatabase.SaveProfile();
-			App.StartConnected();
-			App.Select(App.Node(path));
-		}
-
 		/// <summary>
 		/// J6: a table's columns, checked with the key marked, and its five procedures, data methods,
 		/// class, click handlers and form.
@@ -31,7 +24,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect(TestDatabase.Name, "Tables", "customer");
+				App.StartAndSelect(TestDatabase.Name, "Tables", "customer");
 				ListView columns = MainClass.DBExplorer.DATABaseExplorer.clstAttributes;
 				Assert.Equal(4, columns.CheckedItems.Count);
 				Assert.Equal("id", columns.Items[0].Text);
@@ -83,7 +76,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect(TestDatabase.Name, "Tables", "customer");
+				App.StartAndSelect(TestDatabase.Name, "Tables", "customer");
 				ListView columns = MainClass.DBExplorer.DATABaseExplorer.clstAttributes;
 				MouseEventArgs release = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
 				columns.Items[2].Checked = false;
@@ -111,7 +104,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect(TestDatabase.Name, "Procedures", "findcustomer");
+				App.StartAndSelect(TestDatabase.Name, "Procedures", "findcustomer");
 				Assert.Equal("create procedure findcustomer\n@id int,\n@name varchar(50)\nAS\nselect * from customer where customer.id=id",
 					MainClass.TWM.SPOpen.txtEditingArea.Text);
 				string method = MainClass.TWM.SPFOpen.txtEditingArea.Text;

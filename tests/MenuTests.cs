@@ -22,13 +22,6 @@ namespace SQLAndCSharp.Tests
 			Directory.CreateDirectory(folder);
 		}
 
-		private static void StartAndSelect(params string[] path)
-		{
-			TestDatabase.SaveProfile();
-			App.StartConnected();
-			App.Select(App.Node(path));
-		}
-
 		/// <summary>
 		/// Answers the save prompt with the named button, noting the database it shows.
 		/// </summary>
@@ -86,7 +79,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect(TestDatabase.Name, "Tables", "customer");
+				App.StartAndSelect(TestDatabase.Name, "Tables", "customer");
 				App.WorkIn(MainClass.TWM.Pinsert);
 				MainClass.TWM.TLProcedure.TabPages[2].Selected = true;
 
@@ -123,7 +116,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect(TestDatabase.Name, "Procedures", "findcustomer");
+				App.StartAndSelect(TestDatabase.Name, "Procedures", "findcustomer");
 				App.WorkIn(MainClass.TWM.SPOpen);
 				MainClass.TWM.SPOpen.txtEditingArea.Text =
 					"create procedure findcustomer\n@id int\nAS\nselect name from customer where customer.id=id\nGO";
@@ -147,7 +140,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect(TestDatabase.Name, "Tables", "customer");
+				App.StartAndSelect(TestDatabase.Name, "Tables", "customer");
 				App.WorkIn(MainClass.TWM.ClassCode);
 				TextBox text = MainClass.TWM.ClassCode.txtEditingArea.TextAreaPainter;
 				string original = text.Text;
@@ -198,7 +191,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect();
+				App.StartAndSelect();
 				Control explorer = MainClass.DBExplorer.DATABaseExplorer.Parent;
 				Control[] windows = { explorer, MainClass.TWM.TLProcedure.GroupControl,
 					MainClass.TWM.TLFunction.GroupControl, MainClass.TWM.TLFunctionCall.GroupControl };
@@ -223,7 +216,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect(TestDatabase.Name, "Tables", "customer");
+				App.StartAndSelect(TestDatabase.Name, "Tables", "customer");
 				string file = null;
 				App.WhenFileDialogShown(delegate(string name)
 				{
@@ -247,7 +240,7 @@ namespace SQLAndCSharp.Tests
 		{
 			App.Run(delegate
 			{
-				StartAndSelect();
+				App.StartAndSelect();
 				frmAbout shown = null;
 				App.WhenShown<frmAbout>(delegate(frmAbout about)
 				{
