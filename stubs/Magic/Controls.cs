@@ -50,6 +50,8 @@ namespace Crownwood.Magic.Controls
 			get { return this.hidden; }
 			set
 			{
+				if (value == this.hidden)
+					return;
 				this.hidden = value;
 				this.Leaf.ShowPages();
 			}
