@@ -96,8 +96,12 @@ namespace SQLAndCSharp.Tests
 				Assert.Equal(0L, ProcedureCount("sp_customer_insert"));
 				SaveToServer();
 				Assert.Equal(1L, ProcedureCount("sp_customer_insert"));
+				TestDatabase.Execute("call sqlcs_test.sp_customer_insert('Zed', '2000-01-02', 1)");
+				Assert.Equal(1L, TestDatabase.Scalar("select count(*) from sqlcs_test.customer where name='Zed' and born='2000-01-02' and active=1"));
 				App.Raise(MainClass.DBExplorer.DATABaseExplorer.linkLabelRefresh, "OnClick", EventArgs.Empty);
-				Assert.NotNull(App.Node(TestDatabase.Name, "Procedures", "sp_customer_insert"));
+				App.Select(App.Node(TestDatabase.Name, "Procedures", "sp_customer_insert"));
+				Assert.Equal("create procedure sp_customer_insert\n@name varchar(50),\n@born datetime,\n@active bit\nAS\n" +
+					"insert into\ncustomer(name,born,active)\nvalues(@name,@born,@active)", MainClass.TWM.SPOpen.txtEditingArea.Text);
 
 				App.Select(App.Node(TestDatabase.Name, "Tables", "customer"));
 				App.WorkIn(MainClass.TWM.SPFCInstructions);
@@ -127,6 +131,30 @@ namespace SQLAndCSharp.Tests
 				Assert.Equal(1L, TestDatabase.Scalar(
 					"select count(*) from information_schema.parameters where specific_schema=@p0 and specific_name='findcustomer'",
 					TestDatabase.Name));
+				App.Exit();
+			});
+		}
+
+		/// <summary>
+		/// J10: a procedure made on the server, whose body names its parameters without "@",
+		/// keeps its declared types and its meaning when it is opened and saved back unchanged.
+		/// </summary>
+		[Fact]
+		public void SavingAnOpenedProcedureBackKeepsItsParameters()
+		{
+			TestDatabase.Execute("create definer='sqlcs'@'localhost' procedure sqlcs_test.cheaper(in maxamount decimal(8,2)) " +
+				"select count(*) from orders where amount<maxamount",
+				"insert into sqlcs_test.orders values (1, 1, 9.25)");
+			App.Run(delegate
+			{
+				App.StartAndSelect(TestDatabase.Name, "Procedures", "cheaper");
+				App.WorkIn(MainClass.TWM.SPOpen);
+				Assert.StartsWith("create procedure cheaper\n@maxamount decimal(8,2)\nAS\n", MainClass.TWM.SPOpen.txtEditingArea.Text);
+				SaveToServer();
+				Assert.Equal("decimal(8,2)", TestDatabase.Scalar(
+					"select dtd_identifier from information_schema.parameters where specific_schema=@p0 and specific_name='cheaper'",
+					TestDatabase.Name));
+				Assert.Equal(1L, TestDatabase.Scalar("call sqlcs_test.cheaper(9.5)"));
 				App.Exit();
 			});
 		}

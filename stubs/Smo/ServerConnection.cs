@@ -47,7 +47,7 @@ namespace Microsoft.SqlServer.Management.Common
 				builder.Password = Password ?? "";
 			}
 			builder.Pooling = false;
-			// Procedure bodies written for SQL Server name their parameters with "@".
+			// A procedure body written for SQL Server may name a variable of its own with "@".
 			builder.AllowUserVariables = true;
 			MySqlConnection opened = new MySqlConnection(builder.ConnectionString);
 			opened.Open();

@@ -201,6 +201,8 @@ namespace Microsoft.SqlServer.Management.Smo
 			RegexOptions.Singleline | RegexOptions.Multiline | RegexOptions.IgnoreCase);
 		private static readonly Regex SqlServerParameter = new Regex(@"@(\w+)\s+(\w+(?:\s*\([^)]*\))?)");
 		private static readonly Regex GoLine = new Regex(@"\n[ \t]*GO\s*$", RegexOptions.IgnoreCase);
+		// MariaDB's own widths, which SQL Server's int types and bit do not take.
+		private static readonly Regex DefaultWidth = new Regex(@"^(\w*int)\(\d+\)|^(bit)\(1\)$");
 
 		private ServerConnection connection;
 		private string database;
@@ -219,8 +221,9 @@ namespace Microsoft.SqlServer.Management.Smo
 		}
 
 		/// <summary>
-		/// The procedure in SQL Server's form: "create procedure NAME", the "@name type(size)"
-		/// parameters, a line "AS" and the body as stored.
+		/// The procedure in SQL Server's form: "create procedure NAME", the "@name type"
+		/// parameters with their declared types, a line "AS" and the body, where a parameter
+		/// saved by Add or Alter as `@name` reads @name again.
 		/// </summary>
 		public string TextBody
 		{
@@ -229,17 +232,24 @@ namespace Microsoft.SqlServer.Management.Smo
 				if (textBody == null && connection != null)
 				{
 					StringBuilder text = new StringBuilder("create procedure " + Name + "\n");
+					string body = (string)connection.Query(
+						"select routine_definition from information_schema.routines where routine_schema=@p0 and routine_name=@p1 and routine_type='PROCEDURE'",
+						database, Name)[0][0];
 					List<object[]> parameters = connection.Query(
-						"select parameter_name, data_type, character_maximum_length from information_schema.parameters " +
+						"select parameter_name, dtd_identifier from information_schema.parameters " +
 						"where specific_schema=@p0 and specific_name=@p1 and ordinal_position>0 order by ordinal_position", database, Name);
 					for (int i = 0; i < parameters.Count; i++)
-						text.Append("@" + parameters[i][0] + " " + parameters[i][1] +
-							(parameters[i][2] != DBNull.Value ? "(" + parameters[i][2] + ")" : "") +
+					{
+						string name = (string)parameters[i][0];
+						if (name.StartsWith("@"))
+							body = body.Replace("`" + name + "`", name);
+						else
+							name = "@" + name;
+						text.Append(name + " " + DefaultWidth.Replace((string)parameters[i][1], "$1$2") +
 							(i < parameters.Count - 1 ? ",\n" : "\n"));
+					}
 					text.Append("AS\n");
-					text.Append(connection.Query(
-						"select routine_definition from information_schema.routines where routine_schema=@p0 and routine_name=@p1 and routine_type='PROCEDURE'",
-						database, Name)[0][0]);
+					text.Append(body);
 					textBody = text.ToString();
 				}
 				return textBody;
@@ -257,18 +267,30 @@ namespace Microsoft.SqlServer.Management.Smo
 
 		/// <summary>
 		/// MariaDB's "CREATE PROCEDURE NAME(IN name type, ...) body" for a text in SQL Server's form,
-		/// its GO line dropped. The name in the text is used when none is given.
+		/// its GO line dropped. The name in the text is used when none is given. A parameter that
+		/// the body names as @name, which MariaDB would read as a session variable, is declared and
+		/// used as the identifier `@name`.
 		/// </summary>
 		internal static string ToMariaDb(string create, string database, string name, string text)
 		{
 			Match form = SqlServerForm.Match(text ?? "");
 			if (!form.Success)
 				throw new ArgumentException("The text is not a procedure of the form \"create procedure NAME ... AS ...\".");
+			string body = GoLine.Replace(form.Groups[3].Value.TrimEnd(), "");
 			List<string> parameters = new List<string>();
 			foreach (Match parameter in SqlServerParameter.Matches(form.Groups[2].Value))
-				parameters.Add("IN `" + parameter.Groups[1].Value + "` " + parameter.Groups[2].Value);
+			{
+				string parameterName = parameter.Groups[1].Value;
+				Regex use = new Regex(@"(?<![`@\w])@" + parameterName + @"\b", RegexOptions.IgnoreCase);
+				if (use.IsMatch(body))
+				{
+					parameterName = "@" + parameterName;
+					body = use.Replace(body, "`" + parameterName + "`");
+				}
+				parameters.Add("IN `" + parameterName + "` " + parameter.Groups[2].Value);
+			}
 			return create + " `" + database + "`.`" + (name ?? form.Groups[1].Value) + "`(" +
-				string.Join(", ", parameters.ToArray()) + ")\n" + GoLine.Replace(form.Groups[3].Value.TrimEnd(), "");
+				string.Join(", ", parameters.ToArray()) + ")\n" + body;
 		}
 	}
 }
