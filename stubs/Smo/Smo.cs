@@ -232,9 +232,10 @@ namespace Microsoft.SqlServer.Management.Smo
 				if (textBody == null && connection != null)
 				{
 					StringBuilder text = new StringBuilder("create procedure " + Name + "\n");
-					string body = (string)connection.Query(
+					// MariaDB gives the body only to the procedure's definer; others get NULL, read as "".
+					string body = Convert.ToString(connection.Query(
 						"select routine_definition from information_schema.routines where routine_schema=@p0 and routine_name=@p1 and routine_type='PROCEDURE'",
-						database, Name)[0][0];
+						database, Name)[0][0]);
 					List<object[]> parameters = connection.Query(
 						"select parameter_name, dtd_identifier from information_schema.parameters " +
 						"where specific_schema=@p0 and specific_name=@p1 and ordinal_position>0 order by ordinal_position", database, Name);
