@@ -230,6 +230,10 @@ namespace SQLAndCSharp.Tests
 					Assert.False(MainClass.TWM.SPFOpen.txtEditingArea.Enabled);
 					Assert.Equal("", MainClass.TWM.TLFunction.TabPages[5].Title);
 					Assert.Equal("", MainClass.TWM.TLFunctionCall.TabPages[6].Title);
+					// A click in the emptied column list writes no procedure.
+					string insert = MainClass.TWM.Pinsert.txtEditingArea.Text;
+					App.Raise(MainClass.DBExplorer.DATABaseExplorer.clstAttributes, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+					Assert.Equal(insert, MainClass.TWM.Pinsert.txtEditingArea.Text);
 				}
 				App.Exit();
 			});

@@ -119,6 +119,9 @@ namespace SQLAndCSharp.Tests
 				Assert.Equal("findcustomer", MainClass.TWM.TLFunction.TabPages[6].Title);
 				Assert.Equal("Form Load Event Code For findcustomer", MainClass.TWM.TLFunctionCall.TabPages[6].Title);
 				Assert.True(MainClass.TWM.TLProcedure.TabPages[0].Hidden);
+				// A click in the emptied column list leaves the form-load code as it is.
+				App.Raise(MainClass.DBExplorer.DATABaseExplorer.clstAttributes, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+				Assert.Contains("private void frmFindcustomer_Load", MainClass.TWM.SPFCInstructions.txtEditingArea.Text);
 
 				App.Select(App.Node(TestDatabase.Name, "Procedures", "allcustomers"));
 				Assert.Contains("public DataTable selectData()", MainClass.TWM.SPFOpen.txtEditingArea.Text);

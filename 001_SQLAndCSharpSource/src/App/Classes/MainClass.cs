@@ -275,7 +275,9 @@ namespace SQLAndCSharp.Source.App.Classes
 		}
 		private void GenerateProcedureAndCode(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			WriteCodeToTextEditor();
+			// The list holds columns only while a table is selected.
+			if(DBExplorer.DATABaseExplorer.clstAttributes.Items.Count>0)
+				WriteCodeToTextEditor();
 		}
 		/// <summary>
 		/// Regenerates every procedure, the data class and the form code for the current TableName
