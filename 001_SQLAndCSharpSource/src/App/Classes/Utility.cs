@@ -78,8 +78,8 @@ namespace SQLAndCSharp.Source.App.Classes
             // "VARCHAR", becomes "VarChar".
             if (datatype == "bigint")
                 datatype = "BigInt";
-            else if (datatype == "uniqueindentifier")
-                datatype = "UniqueIndentifier";
+            else if (datatype == "uniqueidentifier")
+                datatype = "UniqueIdentifier";
             else if (datatype == "varbinary")
                 datatype = "VarBinary";
             else if (datatype == "varchar")
@@ -140,6 +140,8 @@ namespace SQLAndCSharp.Source.App.Classes
             // differently cased ones, counts as sizeable.
             if (datatype == "bigint")
                 return false;
+            else if (datatype == "uniqueidentifier")
+                return false;
             else if (datatype == "tinyint")
                 return false;
             else if (datatype == "timestamp")
@@ -182,7 +184,7 @@ namespace SQLAndCSharp.Source.App.Classes
             // strings. Unknown names map to "string".
             if (datatype == "bigint")
                 datatype = "long";
-            else if (datatype == "uniqueindentifier")
+            else if (datatype == "uniqueidentifier")
                 datatype = "string";
             else if (datatype == "varbinary")
                 datatype = "string";
@@ -203,7 +205,7 @@ namespace SQLAndCSharp.Source.App.Classes
             else if (datatype == "smalldatetime")
                 datatype = "DateTime";
             else if (datatype == "real")
-                datatype = "double";
+                datatype = "float";
             else if (datatype == "nvarchar")
                 datatype = "string";
             else if (datatype == "ntext")
@@ -217,7 +219,7 @@ namespace SQLAndCSharp.Source.App.Classes
             else if (datatype == "image")
                 datatype = "string";
             else if (datatype == "float")
-                datatype = "float";
+                datatype = "double";
             else if (datatype == "decimal")
                 datatype = "decimal";
             else if (datatype == "datetime")
