@@ -42,6 +42,7 @@ namespace SQLAndCSharp.Tests
 				Assert.StartsWith("create procedure sp_customer_delete\n@id\t\tint\nAS\ndelete from customer", MainClass.TWM.Pdelete.txtEditingArea.Text);
 
 				Assert.Contains("public DataTable selectData()", MainClass.TWM.Fselect.txtEditingArea.Text);
+				Assert.Contains("try\n\t\t\t{\n\t\t\t\tda.Fill(this.dt);\n\t\t\t}\n\t\t\tfinally\n\t\t\t{\n\t\t\t\tcon.Close();", MainClass.TWM.Fselect.txtEditingArea.Text);
 				Assert.Contains("public DataTable searchData()", MainClass.TWM.Fsearch.txtEditingArea.Text);
 				Assert.Contains("new SqlCommand(\"sp_customer_insert\",con)", MainClass.TWM.Finsert.txtEditingArea.Text);
 				Assert.Contains("new SqlParameter(\"@name\",SqlDbType.VarChar,50)", MainClass.TWM.Finsert.txtEditingArea.Text);

@@ -76,7 +76,7 @@ namespace SQLAndCSharp.Tests
 			Assert.Contains("new SqlCommand(\"sp_item_update\",con);", manager.code);
 			Assert.Contains("new SqlParameter(\"@id\",SqlDbType.Int),\n\t\t\t\t\tnew SqlParameter(\"@code\",SqlDbType.VarChar,10)\n", manager.code);
 			Assert.Contains("for(int i=0;i<2;i++)", manager.code);
-			Assert.Contains("cmd.ExecuteNonQuery();", manager.code);
+			Assert.Contains("try\n\t\t\t{\n\t\t\t\tcmd.ExecuteNonQuery();\n\t\t\t}\n\t\t\tfinally\n\t\t\t{\n\t\t\t\tcon.Close();", manager.code);
 			Assert.DoesNotContain("return dt;", manager.code);
 		}
 
@@ -85,6 +85,7 @@ namespace SQLAndCSharp.Tests
 		[InlineData("varchar", "VarChar", "string", true)]
 		[InlineData("datetime", "DateTime", "DateTime", false)]
 		[InlineData("bit", "Bit", "bool", false)]
+		[InlineData("real", "Real", "float", false)]
 		[InlineData("geometry", "VarChar", "string", true)]
 		public void TypesMapToSqlDbTypeCSharpAndSize(string type, string sqlName, string cSharpName, bool sizeable)
 		{
@@ -98,7 +99,7 @@ namespace SQLAndCSharp.Tests
 		[InlineData("int", "orderID", true, "Convert.ToInt32(this.cboOrderid.Text)")]
 		[InlineData("bit", "active", true, "Convert.ToBoolean(this.cboActive.Text)")]
 		[InlineData("bit", "active", false, "this.chkActive.Checked")]
-		[InlineData("float", "price", false, "Convert.ToSingle(this.txtPrice.Text)")]
+		[InlineData("float", "price", false, "Convert.ToDouble(this.txtPrice.Text)")]
 		[InlineData("varchar", "name", false, "this.txtName.Text")]
 		public void FormValuesAreReadFromTheControlOfTheirType(string type, string column, bool key, string expression)
 		{

@@ -226,16 +226,16 @@ namespace SQLAndCSharp.Source.App.Classes
                 code += "\t\t\tSqlDataAdapter da=new SqlDataAdapter();\n";
                 code += "\t\t\tda.SelectCommand=cmd;\n";
                 code += "\t\t\tcon.Open();\n";
-                code += "\t\t\tda.Fill(this.dt);\n";
-                code += "\t\t\tcon.Close();\n";
+                code += "\t\t\ttry\n\t\t\t{\n\t\t\t\tda.Fill(this.dt);\n\t\t\t}\n";
+                code += "\t\t\tfinally\n\t\t\t{\n\t\t\t\tcon.Close();\n\t\t\t}\n";
                 code += "\t\t\treturn dt;\n";
             }
             else
             {
 
                 code += "\t\t\tcon.Open();\n";
-                code += "\t\t\tcmd.ExecuteNonQuery();\n";
-                code += "\t\t\tcon.Close();\n";               
+                code += "\t\t\ttry\n\t\t\t{\n\t\t\t\tcmd.ExecuteNonQuery();\n\t\t\t}\n";
+                code += "\t\t\tfinally\n\t\t\t{\n\t\t\t\tcon.Close();\n\t\t\t}\n";               
             }
             code += "\t\t}";
 
