@@ -170,11 +170,11 @@ namespace SQLAndCSharp.Source.App.Classes
 					tv.Nodes[0].Nodes[i].Nodes[0].ImageIndex = 4;
 					tv.Nodes[0].Nodes[i].Nodes[1].ImageIndex = 7;
 				}
-			try
+			for (i = 0; i < tv.Nodes[0].Nodes.Count; i++)
 			{
-				for (i = 0; i < tv.Nodes[0].Nodes.Count; i++)
+				int j = -1;
+				try
 				{
-					int j = -1;
 					foreach (Table t in server.Databases.ItemById(Convert.ToInt32(tv.Nodes[0].Nodes[i].Tag)).Tables)
 						if (t.Name != null && !t.IsSystemObject)
 						{
@@ -184,15 +184,15 @@ namespace SQLAndCSharp.Source.App.Classes
 							tv.Nodes[0].Nodes[i].Nodes[0].Nodes[j].ImageIndex = 5;
 						}
 				}
-			}
-			catch (Exception)
-			{
-			}
-			try
-			{
-				for (i = 0; i < tv.Nodes[0].Nodes.Count; i++)
+				catch (Exception)
 				{
-					int j = -1;
+				}
+			}
+			for (i = 0; i < tv.Nodes[0].Nodes.Count; i++)
+			{
+				int j = -1;
+				try
+				{
 					foreach (StoredProcedure stp in server.Databases.ItemById(Convert.ToInt32(tv.Nodes[0].Nodes[i].Tag)).StoredProcedures)
 						if (stp.Name != null && !stp.IsSystemObject)
 						{
@@ -202,9 +202,9 @@ namespace SQLAndCSharp.Source.App.Classes
 							tv.Nodes[0].Nodes[i].Nodes[1].Nodes[j].ImageIndex = 8;
 						}
 				}
-			}
-			catch (Exception)
-			{
+				catch (Exception)
+				{
+				}
 			}
 			tv.Nodes[0].Expand();
 		} //End BuildUpTreeNoSystem()
