@@ -120,13 +120,10 @@ namespace SQLAndCSharp.Source.GUI.Controls
 
         private void TextAreaPainter_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
-                MessageBox.Show("helo");
         }
 
         private void txtEditingArea_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            System.Windows.Forms.MessageBox.Show("helo");
         }
 
 
