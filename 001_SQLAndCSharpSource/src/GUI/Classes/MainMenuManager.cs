@@ -244,6 +244,7 @@ namespace SQLAndCSharp.Source.GUI.Classes
                         ff.lblDatabase.Text = MainClass.DatabaseName;
 
                         ff.ShowDialog();
+                        ff.Dispose();
 
                         // Cancel aborts. OK saves to a file. Any other result falls to the branch
                         // that saves to the server.

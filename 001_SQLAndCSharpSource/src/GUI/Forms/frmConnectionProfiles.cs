@@ -63,6 +63,8 @@ namespace SQLAndCSharp.Source.GUI.Forms
 				{
 					components.Dispose();
 				}
+				if (Profiles != null)
+					Profiles.Close();
 			}
 			base.Dispose(disposing);
 		}
