@@ -51,16 +51,16 @@ namespace SQLAndCSharp.Tests
 				new Attribute("id", "int", "10", true, true),
 				new Attribute("code", "varchar", "10", false, true),
 				new Attribute("qty", "int", "10", false, false));
-			manager.gernateInsertProcedure("item");
+			manager.generateInsertProcedure("item");
 			Assert.Equal("create procedure sp_item_insert\n@code\t\tvarchar(10),\n@qty\t\tint\nAS\ninsert into\nitem(code,qty)\nvalues(@code,@qty)\nGO",
 				manager.insertProcedureText);
-			manager.gernateUpdateProcedure("item");
+			manager.generateUpdateProcedure("item");
 			Assert.Equal("create procedure sp_item_update\n@id\t\tint,\n@code\t\tvarchar(10),\n@qty\t\tint\nAS\nupdate item\nset\n" +
 				"code=@code,qty=@qty\nwhere\nid=@id and code=@code\nGO", manager.updateProcedureText);
-			manager.gernateDeleteProcedure("item");
+			manager.generateDeleteProcedure("item");
 			Assert.Equal("create procedure sp_item_delete\n@id\t\tint,\n@code\t\tvarchar(10)\nAS\ndelete from item\nwhere\nid=@id and code=@code\nGO",
 				manager.deleteProcedureText);
-			manager.gernateSearchProcedure("item");
+			manager.generateSearchProcedure("item");
 			Assert.Equal("create procedure sp_item_search\n@id\t\tint,\n@code\t\tvarchar(10)\nAS\nselect * from item\nwhere\nid=@id and code=@code\nGO",
 				manager.searchProcedureText);
 		}

@@ -288,11 +288,11 @@ namespace SQLAndCSharp.Source.App.Classes
 		private void WriteCodeToTextEditor()
 		{
 			string ClassCode="";
-			PM.gernateSelectProcedure(TableName);
-			PM.gernateUpdateProcedure(TableName);
-			PM.gernateDeleteProcedure(TableName);
-			PM.gernateInsertProcedure(TableName);
-			PM.gernateSearchProcedure(TableName);
+			PM.generateSelectProcedure(TableName);
+			PM.generateUpdateProcedure(TableName);
+			PM.generateDeleteProcedure(TableName);
+			PM.generateInsertProcedure(TableName);
+			PM.generateSearchProcedure(TableName);
 			TWM.Pdelete.txtEditingArea.Text=PM.deleteProcedureText;
 			TWM.Pupdate.txtEditingArea.Text=PM.updateProcedureText;
 			TWM.Pinsert.txtEditingArea.Text=PM.insertProcedureText;

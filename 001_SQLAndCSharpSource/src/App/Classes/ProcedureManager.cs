@@ -21,7 +21,7 @@ namespace SQLAndCSharp.Source.App.Classes
         public String codeCall="";
         public String classCode = "";
         /// <summary>
-        /// Must be set before any gernate* method or generateParameterCollection runs. Each checked
+        /// Must be set before any generate* method or generateParameterCollection runs. Each checked
         /// item carries an Attribute in its Tag.
         /// </summary>
         public ListView clb;
@@ -179,7 +179,7 @@ namespace SQLAndCSharp.Source.App.Classes
             code += "\t\t{\n";
             // When ParameterFlag is set, tableName is used as the procedure name as given.
             // Otherwise the name is built as sp_<table>_<type>, so table "emp" with type "search"
-            // gives "sp_emp_search", the same name gernateSearchProcedure writes.
+            // gives "sp_emp_search", the same name generateSearchProcedure writes.
             if (ParameterFlag)
                 code += "\t\t\tSqlCommand cmd=new SqlCommand(\"" + tableName  +"\",con);\n";
             else
@@ -305,7 +305,7 @@ namespace SQLAndCSharp.Source.App.Classes
         }
 
 
-        public void gernateSelectProcedure(String tablename)
+        public void generateSelectProcedure(String tablename)
         {        
             selectProcedureText = "create procedure sp_" + tablename + "_select\n";
             selectProcedureText += "AS\n";
@@ -328,7 +328,7 @@ namespace SQLAndCSharp.Source.App.Classes
             selectProcedureText += "GO";
         
         }
-        public void gernateSearchProcedure(String tablename)
+        public void generateSearchProcedure(String tablename)
         {
             int count = 0;
             int count1 = 0;
@@ -373,7 +373,7 @@ namespace SQLAndCSharp.Source.App.Classes
         /// clause may need them. The set clause then skips identity columns, and the where clause
         /// uses primary keys.
         /// </summary>
-        public void gernateUpdateProcedure(String tablename)
+        public void generateUpdateProcedure(String tablename)
         {
             int count=0;
             
@@ -425,7 +425,7 @@ namespace SQLAndCSharp.Source.App.Classes
         /// Parameters and the where clause come only from checked primary-key columns, in the same
         /// way as the search procedure.
         /// </summary>
-        public void gernateDeleteProcedure(String tablename)
+        public void generateDeleteProcedure(String tablename)
         {
             int count = 0;
             int count1 = 0;
@@ -463,7 +463,7 @@ namespace SQLAndCSharp.Source.App.Classes
             
             deleteProcedureText += "\nGO";
         }
-        public void gernateInsertProcedure(String tablename)
+        public void generateInsertProcedure(String tablename)
         {
             int count=0;
             int count1=0;
