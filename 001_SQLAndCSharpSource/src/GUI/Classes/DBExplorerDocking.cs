@@ -18,7 +18,7 @@ namespace SQLAndCSharp.Source.GUI.Classes
 			DockingManager = new DockingManager(mainForm);
 		}
 
-		public DockingManager DCOCKINGManager
+		public DockingManager DOCKINGManager
 		{
 			get { return DockingManager; }
 		}

@@ -447,7 +447,7 @@ namespace SQLAndCSharp.Source.GUI.Classes
         {
             // This redisplays every content window held by the explorer's docking manager, not
             // just the database explorer.
-            MainClass.DBExplorer.DCOCKINGManager.ShowAllContents();
+            MainClass.DBExplorer.DOCKINGManager.ShowAllContents();
         }
 
         private static void ShowProcedureViewer(object sender, EventArgs e)
