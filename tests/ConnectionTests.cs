@@ -37,7 +37,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J2: Add builds a profile in frmBuildConnection, with the database picked from the list the
+		/// Add builds a profile in frmBuildConnection, with the database picked from the list the
 		/// server gives; Edit changes it in place; Remove deletes one; the rest are listed at the next
 		/// start.
 		/// </summary>
@@ -112,7 +112,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J3: OK on a profile connects, and the explorer lists the login's user databases with their
+		/// OK on a profile connects, and the explorer lists the login's user databases with their
 		/// tables and procedures; a wrong password shows the server's error.
 		/// </summary>
 		[Fact]
@@ -142,7 +142,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J3 and J4: Cancel leaves the window disabled; File > Open Profile and OK enable it and
+		/// Cancel leaves the window disabled; File > Open Profile and OK enable it and
 		/// build the tree.
 		/// </summary>
 		[Fact]
@@ -175,7 +175,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J5: Show System Objects adds the system databases, unticked it takes them away; Refresh
+		/// Show System Objects adds the system databases, unticked it takes them away; Refresh
 		/// shows a table made on the server since.
 		/// </summary>
 		[Fact]
@@ -202,7 +202,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J9: a database node, or the server node, clears the column list, hides the table pages
+		/// A database node, or the server node, clears the column list, hides the table pages
 		/// and disables the procedure editors.
 		/// </summary>
 		[Fact]
@@ -240,7 +240,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J15: closing the main window closes the connection and ends the program, once.
+		/// Closing the main window closes the connection and ends the program, once.
 		/// </summary>
 		[Fact]
 		public void ClosingTheMainWindowDisconnectsAndEnds()

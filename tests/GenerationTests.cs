@@ -16,7 +16,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J6: a table's columns, checked with the key marked, and its five procedures, data methods,
+		/// A table's columns, checked with the key marked, and its five procedures, data methods,
 		/// class, click handlers and form.
 		/// </summary>
 		[Fact]
@@ -69,7 +69,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J7: unchecking a column and releasing the mouse rebuilds all the output without it;
+		/// Unchecking a column and releasing the mouse rebuilds all the output without it;
 		/// checking it again brings it back.
 		/// </summary>
 		[Fact]
@@ -97,7 +97,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J8: a procedure's text, and the method, click handler and form-load code built from its
+		/// A procedure's text, and the method, click handler and form-load code built from its
 		/// parameters; one without parameters gives a method without any.
 		/// </summary>
 		[Fact]

@@ -70,7 +70,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J10 from a table: the prompt's Cancel does nothing, "file" writes the procedure to the
+		/// From a table: the prompt's Cancel does nothing, "file" writes the procedure to the
 		/// .SQL file named after the table and tab, "server" creates it; a form code tab goes to a
 		/// .cs file with the frm prefix.
 		/// </summary>
@@ -113,7 +113,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J10 from a procedure: "server" alters the opened procedure with the edited text.
+		/// From a procedure: "server" alters the opened procedure with the edited text.
 		/// </summary>
 		[Fact]
 		public void SavingAnOpenedProcedureAltersItWithTheEditedText()
@@ -136,7 +136,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J10: a procedure made on the server, whose body names its parameters without "@",
+		/// A procedure made on the server, whose body names its parameters without "@",
 		/// keeps its declared types and its meaning when it is opened and saved back unchanged.
 		/// </summary>
 		[Fact]
@@ -160,7 +160,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J11: the Edit menu, the toolbar and the editors' context menu act on the selected tab's
+		/// The Edit menu, the toolbar and the editors' context menu act on the selected tab's
 		/// editor in the active viewer.
 		/// </summary>
 		[Fact]
@@ -212,7 +212,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J12: the View menu brings back a window that the user closed.
+		/// The View menu brings back a window that the user closed.
 		/// </summary>
 		[Fact]
 		public void ViewBringsBackAClosedWindow()
@@ -236,7 +236,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J13: Tools > Generate Connection Class writes DatabaseConnection.cs with the current
+		/// Tools > Generate Connection Class writes DatabaseConnection.cs with the current
 		/// server, login and database.
 		/// </summary>
 		[Fact]
@@ -261,7 +261,7 @@ namespace SQLAndCSharp.Tests
 		}
 
 		/// <summary>
-		/// J14: Help > About opens the About box, and OK closes it.
+		/// Help > About opens the About box, and OK closes it.
 		/// </summary>
 		[Fact]
 		public void AboutOpensTheAboutBox()

@@ -6,7 +6,7 @@ using Xunit;
 namespace SQLAndCSharp.Tests
 {
 	/// <summary>
-	/// J16: the Settings library, through its example program run from a folder of its own.
+	/// The Settings library, through its example program run from a folder of its own.
 	/// </summary>
 	public class SettingsTests
 	{

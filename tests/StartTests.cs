@@ -8,7 +8,7 @@ namespace SQLAndCSharp.Tests
 	public class StartTests
 	{
 		/// <summary>
-		/// J1: the main window with its menus, toolbar, explorer and viewers, under the Connection
+		/// The main window with its menus, toolbar, explorer and viewers, under the Connection
 		/// Profiles dialog.
 		/// </summary>
 		[Fact]
